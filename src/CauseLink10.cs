@@ -1,0 +1,20 @@
+using UnityEngine;
+using TouchScript.Gestures;
+
+public class CauseLink10 : MonoBehaviour
+{
+    void OnEnable()
+    {
+        GetComponent<TapGesture>().Tapped += tappedHandler;
+    }
+
+    void OnDisable()
+    {
+        GetComponent<TapGesture>().Tapped -= tappedHandler;
+    }
+
+    public void tappedHandler(object sender, System.EventArgs e)
+    {
+        Application.OpenURL("http://myclapam.wixsite.com/welcome#!home/mainPage");
+    }
+}
