@@ -57,7 +57,8 @@ namespace DG.Tweening
 
 		/// <summary>Shakes the anchored position by up to punch, vibrato times over the duration, back to where it began.</summary>
 		public static void DOPunchAnchorPos(this RectTransform target, Vector2 punch, float duration, int vibrato = 10, float elasticity = 1f, bool snapping = false) =>
-			DOTween.Add(new TweenerCore(() => target.localPosition, value => target.localPosition = value,
+			DOTween.Add(new TweenerCore(() => new Vector3(target.anchoredPosition.x, target.anchoredPosition.y, 0f),
+				value => target.anchoredPosition = new Vector2(value.x, value.y),
 				(start, t) => start + new Vector3(punch.x, punch.y, 0f) * ((1f - t) * MathF.Sin(t * vibrato * MathF.PI)), duration, AxisConstraint.None));
 
 		/// <summary>Tweens the image colour's alpha.</summary>

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 	}
 
@@ -383,7 +382,6 @@ namespace UnityEngine
 
 		string state = "stopped";
 		public string deviceName { get; set; }
-		public bool isPlaying => state == "playing";
 
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight)
 		{
