@@ -514,7 +514,7 @@ public class CountryDropTap : MonoBehaviour {
         {
             playerManager.country_id = 114;
         }
-        else if (countryText.text == "MONACO MCO MONGOLIA")
+        else if (countryText.text == "MONACO" || countryText.text == "MONGOLIA")
         {
             playerManager.country_id = 115;
         }
@@ -670,11 +670,11 @@ public class CountryDropTap : MonoBehaviour {
         {
             playerManager.country_id = 153;
         }
-        else if (countryText.text == "SPAIN ESP SRI LANKA")
+        else if (countryText.text == "SPAIN" || countryText.text == "SRI LANKA")
         {
             playerManager.country_id = 154;
         }
-        else if (countryText.text == "SUDAN SDN SWEDEN")
+        else if (countryText.text == "SUDAN" || countryText.text == "SWEDEN")
         {
             playerManager.country_id = 155;
         }

@@ -50,7 +50,7 @@ public class PhoneCamera : MonoBehaviour
     {
         backCam.Stop();
 
-        backCam.deviceName = backCam.deviceName == devices[0].name ? devices[1].name : devices[0].name;
+        backCam.deviceName = backCam.deviceName == devices[0].name && devices.Length > 1 ? devices[1].name : devices[0].name;
 
         backCam.Play();
     }

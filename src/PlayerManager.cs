@@ -38,7 +38,7 @@ public class PlayerManager : MonoBehaviour
         form.AddField("namePost", username1);
         form.AddField("passwordPost", password1);
 
-        WWW www = new WWW("http://challenge.example/php/get_user_id.php", form);
+        WWW www = new WWW("https://challenge.example/php/get_user_id.php", form);
 
         yield return www;
 
@@ -107,6 +107,8 @@ public class PlayerManager : MonoBehaviour
         if (www.error != null)
         {
             Debug.Log(www.error);
+            // The batch goes out again with the next one.
+            steps.prevSteps -= step;
         }
         else
         {

@@ -76,6 +76,8 @@ public class StepButtonTap : MonoBehaviour
         if (www.error != null)
         {
             Debug.Log(www.error);
+            // The batch goes out again with the next one.
+            steps.prevSteps -= step;
         }
 
     }

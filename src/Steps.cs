@@ -54,8 +54,6 @@ public class Steps : MonoBehaviour
                     stateH = false;
                 }
             }
-
-            avgAcc = curAcc;
         }
 
         stepText.text = totalSteps.ToString();

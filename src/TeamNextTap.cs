@@ -79,7 +79,7 @@ public class TeamNextTap : MonoBehaviour
         form.AddField("namePost", username);
         form.AddField("passwordPost", password);
 
-        WWW www = new WWW("http://challenge.example/php/insert_users.php", form);
+        WWW www = new WWW("https://challenge.example/php/insert_users.php", form);
 
         yield return www;
 

@@ -51,6 +51,8 @@ public class JobTests
 		Assert.False(App.Shown("CountryItem"));
 		Assert.Equal("VIET NAM", App.Get<Text>("CountryDrop").text);
 		Assert.Equal(178, App.Get<PlayerManager>("PlayerManager").country_id);
+		App.Run("tap CountryDrop\ntype CountryItem SRI LANKA\ntap CountryItem\nwait 0.1");
+		Assert.Equal(154, App.Get<PlayerManager>("PlayerManager").country_id);
 
 		App.Run("tap CountryNext\nwait 0.5");
 		Assert.Equal(2.2f, App.X("Canvas03"));

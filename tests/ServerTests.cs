@@ -1,17 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game server stand-in, started on a free loopback port, with the scripts' HTTP pointed at it
-/// through the proxy setting; it keeps the rows that the server prints.</summary>
+/// <summary>The game server stand-in, started on a free loopback port, with the scripts' HTTP and HTTPS pointed at it
+/// through the proxy setting and its certificate trusted; it keeps the rows that the server prints.</summary>
 public sealed class GameServer : IDisposable
 {
 	readonly Process process;
@@ -20,7 +22,9 @@ public sealed class GameServer : IDisposable
 
 	public GameServer()
 	{
-		process = Process.Start(new ProcessStartInfo("dotnet", $"GameServer.dll --urls http://127.0.0.1:{port}")
+		string certificate = Path.GetTempFileName();
+		setenv("SSL_CERT_FILE", certificate, 1);
+		process = Process.Start(new ProcessStartInfo("dotnet", $"GameServer.dll --urls http://127.0.0.1:{port} --certificate {certificate}")
 		{
 			RedirectStandardOutput = true,
 			WorkingDirectory = AppContext.BaseDirectory,
@@ -30,6 +34,10 @@ public sealed class GameServer : IDisposable
 		for (int i = 0; i < 100 && !Printed().Any(row => row.Contains("Now listening")); i++)
 			Thread.Sleep(100);
 	}
+
+	/// <summary>Sets the variable where TLS reads it, in the process's own environment.</summary>
+	[DllImport("libc")]
+	static extern int setenv(string name, string value, int overwrite);
 
 	public static int FreePort()
 	{
@@ -49,10 +57,27 @@ public sealed class GameServer : IDisposable
 	public void Dispose() => process.Kill();
 }
 
+/// <summary>Sends the requests of one scheme to the server and the others to a closed port.</summary>
+sealed class SchemeProxy : IWebProxy
+{
+	readonly string scheme;
+	readonly Uri server, closed = new Uri($"http://127.0.0.1:{GameServer.FreePort()}");
+
+	public SchemeProxy(string scheme, int port)
+	{
+		this.scheme = scheme;
+		server = new Uri($"http://127.0.0.1:{port}");
+	}
+
+	public ICredentials Credentials { get; set; }
+	public Uri GetProxy(Uri destination) => destination.Scheme == scheme ? server : closed;
+	public bool IsBypassed(Uri host) => false;
+}
+
 public class ServerTests : IClassFixture<GameServer>
 {
 	const string Register = "type NameInput Bob\ntap NameNext\ntap CountryDrop\ntype CountryItem MALAYSIA\ntap CountryItem\nwait 0.5\n" +
-		"tap CountryNext\ntap TeamDrop\ntype TeamItem AVENGERS\ntap TeamItem\nwait 0.1\ntap TeamNext\nwait 1.5\ntap StepButton\nwait 0.5\n";
+		"tap CountryNext\ntap TeamDrop\ntype TeamItem AVENGERS\ntap TeamItem\nwait 0.1\ntap TeamNext\nwait 1.5\ntap StepButton\nwait 27.5\n";
 	readonly GameServer server;
 
 	public ServerTests(GameServer server)
@@ -63,9 +88,10 @@ public class ServerTests : IClassFixture<GameServer>
 	}
 
 	/// <summary>A second's walk of one accelerometer peak, while the GPS position changes or with the GPS still. The GPS
-	/// flags movement for up to a second after a change; Register and each step keep the change mid-second.</summary>
+	/// flags movement for up to a second after a change; Register and each step keep the change mid-second. Register's
+	/// run starts at rest for the step filter's slow average to settle.</summary>
 	static string Step(bool moving, float latitude = 3.139f) =>
-		(moving ? $"gps {latitude} 101.6869\n" : "") + "wait 0.05\naccel 0 0 -2\nwait 0.45\naccel 0 0 -1\nwait 0.5\n";
+		(moving ? $"gps {latitude} 101.6869\n" : "") + "wait 0.05\naccel 0 0 -1.2\nwait 0.45\naccel 0 0 -1\nwait 0.5\n";
 
 	string[] Rows(string table) => server.Printed().Where(row => row.StartsWith(table)).ToArray();
 
@@ -78,10 +104,11 @@ public class ServerTests : IClassFixture<GameServer>
 	}
 
 	[Fact]
-	public void TeamNextRegistersThePlayerAndReadsBackItsId()
+	public void TeamNextRegistersThePlayerAndReadsBackItsIdOverHttps()
 	{
 		Assert.Contains("ERROR: Team Not Select!", App.Run("tap TeamNext\nwait 0.1"));
 		int users = Rows("user ").Length;
+		HttpClient.DefaultProxy = new SchemeProxy("https", server.port);
 
 		App.Run(Register);
 		PlayerManager player = App.Get<PlayerManager>("PlayerManager");
@@ -129,12 +156,17 @@ public class ServerTests : IClassFixture<GameServer>
 	}
 
 	[Fact]
-	public void WithTheServerDownARunsStopLogsTheErrorAndStoresNothing()
+	public void WithTheServerDownARunsStopLogsTheErrorStoresNothingAndTheNextStopSendsItsSteps()
 	{
 		int stored = server.Printed().Length;
 		HttpClient.DefaultProxy = new WebProxy($"http://127.0.0.1:{GameServer.FreePort()}");
 		string log = App.Run(Register + Step(true) + "tap StepButton\nwait 0.1");
 		Assert.Equal(2, Regex.Matches(log, "Connection refused").Count);
 		Assert.Equal(stored, server.Printed().Length);
+
+		int analytics = Rows("analytics").Length;
+		HttpClient.DefaultProxy = new WebProxy($"http://127.0.0.1:{server.port}");
+		App.Run("tap StepButton\nwait 1\n" + Step(true, 3.1395f) + "tap StepButton\nwait 0.1");
+		Assert.Equal($"analytics {analytics + 1}: user_id=0 team_id=9 step=2", Row("analytics", analytics + 1));
 	}
 }
