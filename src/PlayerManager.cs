@@ -30,20 +30,19 @@ public class PlayerManager : MonoBehaviour
         StartCoroutine(GetUserID(country_id, team_id, name, password));
     }
 
-    IEnumerator GetUserID(int country_id1, int team_id1, string username1, string password1)
+    IEnumerator GetUserID(int country_id, int team_id, string username, string password)
     {
         WWWForm form = new WWWForm();
-        form.AddField("country_idPost", country_id1);
-        form.AddField("team_idPost", team_id1);
-        form.AddField("namePost", username1);
-        form.AddField("passwordPost", password1);
+        form.AddField("country_idPost", country_id);
+        form.AddField("team_idPost", team_id);
+        form.AddField("namePost", username);
+        form.AddField("passwordPost", password);
 
         WWW www = new WWW("https://challenge.example/php/get_user_id.php", form);
 
         yield return www;
 
-        string idDataString = www.text;
-        idString = idDataString.Split(';');
+        idString = www.text.Split(';');
 
         // ***** UserID
         user_id = int.Parse(idString[0]);
