@@ -30,13 +30,13 @@ public class TeamNextTap : MonoBehaviour
         else
         {
             // For random password
-            int x = UnityEngine.Random.Range(20, 20);
+            int passwordLength = UnityEngine.Random.Range(20, 20);
             const string passwordChars = "abcdefghijklmnopqrstuvwxyz0123456789";
             System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider();
             byte[] randomBytes = new byte[4];
 
             playerManager.password = string.Empty;
-            for (int i = 0; i < x; i++)
+            for (int i = 0; i < passwordLength; i++)
             {
                 rng.GetBytes(randomBytes);
                 uint randomValue = System.BitConverter.ToUInt32(randomBytes, 0);
