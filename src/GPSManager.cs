@@ -41,9 +41,8 @@ public class GPSManager : MonoBehaviour {
 		} else {
 			print("Location: " + Input.location.lastData.latitude + " " + Input.location.lastData.longitude + " " + Input.location.lastData.altitude + " " + Input.location.lastData.horizontalAccuracy + " " + Input.location.lastData.timestamp);
 
-            // The round-trip "R" format through float.Parse keeps the full float value.
-            prevLati = float.Parse(Input.location.lastData.latitude.ToString("R"));
-            prevLongi = float.Parse(Input.location.lastData.longitude.ToString("R"));
+            prevLati = Input.location.lastData.latitude;
+            prevLongi = Input.location.lastData.longitude;
 
             Input.location.Stop();
 			StartCoroutine (AutoFlag ());
@@ -53,8 +52,8 @@ public class GPSManager : MonoBehaviour {
     {
         Input.location.Start(0.5f,0.5f);
 
-        lati = float.Parse(Input.location.lastData.latitude.ToString("R"));
-        longi = float.Parse(Input.location.lastData.longitude.ToString("R"));
+        lati = Input.location.lastData.latitude;
+        longi = Input.location.lastData.longitude;
         // The difference is the sum of the absolute latitude and longitude changes. For example,
         // 0.0001 + 0.0002 gives 0.0003, which counts as movement.
         diff = Mathf.Abs(lati - prevLati) + Mathf.Abs(longi - prevLongi);
