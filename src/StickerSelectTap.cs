@@ -14,7 +14,7 @@ public class StickerSelectTap : MonoBehaviour {
         stickerSelection.stickerID = int.Parse(stickerTxt.text);
 
 
-        // Stciker Holder Reset
+        // Sticker Holder Reset
         stickerHolder.DOLocalMove(new Vector3(0f, 0f, -30f), 0f, false);
         stickerHolder.DOLocalRotate(new Vector3(0f, 0f, 0f), 0f, RotateMode.Fast);
         stickerHolder.DOScale(new Vector3(50f, 50f, 50f), 0f);
